@@ -1,0 +1,4 @@
+namespace EliteBGS.BGS.LogGenerator {
+    public class KillBondsFormat : GenericFormat<FactionKillBonds> {
+    }
+}

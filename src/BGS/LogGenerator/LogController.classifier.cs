@@ -1,0 +1,5 @@
+namespace EliteBGS.BGS.LogGenerator {
+    public interface LogFormatter {
+        string GenerateLog(Objective objective);
+    }
+}

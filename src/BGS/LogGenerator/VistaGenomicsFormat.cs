@@ -1,0 +1,4 @@
+namespace EliteBGS.BGS.LogGenerator {
+    class VistaGenomicsFormat : GenericFormat<OrganicData> {
+    }
+}

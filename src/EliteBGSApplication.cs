@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace EliteBGS
+{
+    public class EliteBGSApplication : Application
+    {
+    }
+}

@@ -2,7 +2,7 @@ using System.Windows;
 
 namespace EliteBGS
 {
-    public class EliteBGSApplication : Application
+    public partial class EliteBGSApplication : Application
     {
     }
 }

@@ -5,7 +5,7 @@ using System.Text;
 using EliteBGS.BGS.LogGenerator;
 
 namespace EliteBGS.BGS {
-    public class DiscordLogGenerator {
+    public class DiscordLogGenerator : IDiscordLogGenerator {
         protected List<LogFormatter> formatters = new List<LogFormatter>() {
             new MissionFormat(),
             new FailedMissionFormat(),

@@ -30,8 +30,9 @@ namespace EliteBGS.EDDB
 
 		public string Cache { get => cache_folder; set => cache_folder = value; }
 
-		private static readonly string EDDB_SYSTEMS_ARCHIVE = "https://eddb.io/archive/v6/systems_populated.json";
-		private static readonly string EDDB_STATIONS_ARCHIVE = "https://eddb.io/archive/v6/stations.json";
+		private static string EDDB_ARCHIVE => Environment.GetEnvironmentVariable("EDDB_ARCHIVE") ?? "https://eddb.io/archive/v6";
+		private static string EDDB_SYSTEMS_ARCHIVE => EDDB_ARCHIVE + "/systems_populated.json";
+		private static string EDDB_STATIONS_ARCHIVE => EDDB_ARCHIVE + "/stations.json";
 
 		public API(string cache_folder)
 		{

@@ -1,5 +1,4 @@
 using EliteBGS.BGS;
-using EliteBGS.UI;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

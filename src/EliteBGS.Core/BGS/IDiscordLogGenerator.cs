@@ -1,0 +1,7 @@
+namespace EliteBGS.BGS
+{
+	public interface IDiscordLogGenerator
+	{
+		string GenerateDiscordLog(Report report);
+	}
+}

@@ -77,9 +77,10 @@ namespace EliteBGS.Tests
 			objective.LogEntries.Add(new CombatZone { ManuallyAdded = true, Faction = "MOTHER GAIA", System = "sol", Grade = "High", Type = "Ship", Amount = 2 });
 			int count = objective.LogEntries.Count;
 
-			report.Scan(Journal.Parse(Journal.Lines));
+			// Without the last line, the sale at Sirius Corp.
+			report.Scan(Journal.Parse(Journal.Lines.Substring(0, Journal.Lines.LastIndexOf('\n'))));
 
-			Assert.Equal(5, report.Objectives.Count);
+			Assert.Equal(4, report.Objectives.Count);
 			Assert.Same(objective, report.Objectives[0]);
 			Assert.Equal(count, objective.LogEntries.Count);
 			Assert.Single(objective.LogEntries.OfType<CombatZone>());

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -44,6 +45,13 @@ namespace EliteBGS
             {
                 MessageBox.Show($"There was an error while parsing the JSON: {ex.ToString()}");
             }
+        }
+
+        private void Window_Closing(object sender, CancelEventArgs e)
+        {
+            // Only hide, so that Manually Parse can show this window again.
+            e.Cancel = true;
+            Hide();
         }
     }
 }

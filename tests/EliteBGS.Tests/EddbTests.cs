@@ -31,6 +31,19 @@ namespace EliteBGS.Tests
 		}
 
 		[Fact]
+		public void FailedDownloadAnnouncesNothing()
+		{
+			Environment.SetEnvironmentVariable("EDDB_ARCHIVE", new Uri(Directory.CreateTempSubdirectory().FullName).AbsoluteUri);
+			var api = new API(Directory.CreateTempSubdirectory().FullName);
+			var systems = new ManualResetEventSlim();
+			api.SystemsAvailable += systems.Set;
+
+			api.Download(true);
+
+			Assert.False(systems.Wait(TimeSpan.FromSeconds(3)));
+		}
+
+		[Fact]
 		public void SystemWithoutStationsSuggestsNone()
 		{
 			string cache = Directory.CreateTempSubdirectory().FullName;

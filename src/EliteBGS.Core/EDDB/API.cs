@@ -74,7 +74,7 @@ namespace EliteBGS.EDDB
 
 		private void Client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
 		{
-			if (!(e.UserState is DatabaseAvailableDelegate d))
+			if (e.Error != null || e.Cancelled || !(e.UserState is DatabaseAvailableDelegate d))
 				return;
 
 			d();

@@ -187,7 +187,7 @@ namespace EliteBGS
 
         private void AddObjective()
         {
-            var sys = new Objective
+            var objective = new Objective
             {
                 System = this.system.Text,
                 Faction = this.faction.Text,
@@ -195,10 +195,10 @@ namespace EliteBGS
                 ManuallyAdded = true
             };
 
-            if (!sys.IsValid)
+            if (!objective.IsValid)
                 return;
 
-            if (report.AddObjective(sys))
+            if (report.AddObjective(objective))
             {
                 RefreshObjectives();
                 config.SaveObjectives(Report);
@@ -326,10 +326,10 @@ namespace EliteBGS
             var objective = selected as Objective;
 
             // Show dialog
-            var combatzone = new CombatZoneDialog();
-            combatzone.Owner = this;
+            var dialog = new CombatZoneDialog();
+            dialog.Owner = this;
 
-            if (!combatzone.ShowDialog().GetValueOrDefault())
+            if (!dialog.ShowDialog().GetValueOrDefault())
                 return;
 
             var cz = new CombatZone
@@ -338,9 +338,9 @@ namespace EliteBGS
                 Faction = objective.Faction,
                 System = objective.System,
                 Station = objective.Station,
-                Grade = combatzone.Grade,
-                Type = combatzone.Type,
-                Amount = combatzone.Amount
+                Grade = dialog.Grade,
+                Type = dialog.Type,
+                Amount = dialog.Amount
             };
 
             objective.LogEntries.Add(cz);

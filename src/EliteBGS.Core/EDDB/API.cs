@@ -158,8 +158,6 @@ namespace EliteBGS.EDDB
 			
 			if (!HaveSystemsFile || force)
 			{
-				var systems_file = this.systems_file;
-
 				DownloadFile(EDDB_SYSTEMS_ARCHIVE, systems_file, SystemsAvailable);
 			}
 			else
@@ -169,8 +167,6 @@ namespace EliteBGS.EDDB
 
 			if (!HaveStationsFile || force)
 			{
-				var stations_file = this.stations_file;
-
 				DownloadFile(EDDB_STATIONS_ARCHIVE, stations_file, StationsAvailable);
 			}
 			else

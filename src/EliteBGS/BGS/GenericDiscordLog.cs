@@ -13,7 +13,7 @@ namespace EliteBGS.BGS
 			return DateTime.Now.ToString("dd/MM/yyyy");
 		}
 
-		private string BuildCartoGraphics(Objective objective)
+		private string BuildCartographics(Objective objective)
 		{
 			var carto = objective.LogEntries.Where(entries => entries.GetType() == typeof(Cartographics));
 			int count = carto.Count();
@@ -85,9 +85,9 @@ namespace EliteBGS.BGS
 			{
 				foreach (var v in vouchers)
 				{
-					var v_ = v as Vouchers;
-					sb.AppendFormat("Handed in {0} vouchers for {1}\n", v_.Type, v_.Faction);
-					sb.AppendFormat("(Total value: {0})\n", Credits.FormatCredits(v_.TotalSum));
+					var voucher = v as Vouchers;
+					sb.AppendFormat("Handed in {0} vouchers for {1}\n", voucher.Type, voucher.Faction);
+					sb.AppendFormat("(Total value: {0})\n", Credits.FormatCredits(voucher.TotalSum));
 					sb.AppendFormat("\n");
 				}
 
@@ -260,35 +260,16 @@ namespace EliteBGS.BGS
 
 				StringBuilder tmp = new StringBuilder();
 
-				string missionlist = BuildMissionList(objective);
-				tmp.Append(missionlist);
-
-				string failedlist = BuildFailedMissions(objective);
-				tmp.Append(failedlist);
-
-				string murders = BuildMurders(objective);
-				tmp.Append(murders);
-
-				string vouchers = BuildVouchers(objective);
-				tmp.Append(vouchers);
-
-				string combatzones = BuildCombatZones(objective);
-				tmp.Append(combatzones);
-
-				string killbund = BuildKillBonds(objective);
-				tmp.Append(killbund);
-
-				string cartos = BuildCartoGraphics(objective);
-				tmp.Append(cartos);
-
-				string blackbox = BuildMicroResourcesSold(objective);
-				tmp.Append(blackbox);
-
-				string markets = BuildMarketBuy(objective);
-				tmp.Append(markets);
-
-				string cargo = BuildCargoSold(objective);
-				tmp.Append(cargo);
+				tmp.Append(BuildMissionList(objective));
+				tmp.Append(BuildFailedMissions(objective));
+				tmp.Append(BuildMurders(objective));
+				tmp.Append(BuildVouchers(objective));
+				tmp.Append(BuildCombatZones(objective));
+				tmp.Append(BuildKillBonds(objective));
+				tmp.Append(BuildCartographics(objective));
+				tmp.Append(BuildMicroResourcesSold(objective));
+				tmp.Append(BuildMarketBuy(objective));
+				tmp.Append(BuildCargoSold(objective));
 
 				sb.Append(tmp.ToString().Trim());
 

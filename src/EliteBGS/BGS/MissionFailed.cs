@@ -21,11 +21,11 @@ namespace EliteBGS.BGS
 				return -1;
 			}
 
-			var other_ = other as MissionFailed;
+			var mission = other as MissionFailed;
 
-			if (other_.Failed.HumanReadableName == this.Failed.HumanReadableName
-				&& other_.Faction == Faction
-				&& other_.System == this.System)
+			if (mission.Failed.HumanReadableName == this.Failed.HumanReadableName
+				&& mission.Faction == Faction
+				&& mission.System == this.System)
 			{ return 0; }
 
 			return -1;

@@ -39,14 +39,14 @@ namespace EliteBGS.Util
 
 		private void DetermineConfigFolder()
 		{
-			string exefolder = Environment.ExpandEnvironmentVariables(@"%appdata%\EliteBGS");
+			string folder = Environment.ExpandEnvironmentVariables(@"%appdata%\EliteBGS");
 
-			if (!Directory.Exists(exefolder))
+			if (!Directory.Exists(folder))
 			{
-				Directory.CreateDirectory(exefolder);
+				Directory.CreateDirectory(folder);
 			}
 
-			config_folder = exefolder;
+			config_folder = folder;
 			objectives_file = Path.Combine(config_folder, "objectives.json");
 			config_file = Path.Combine(config_folder, "config.json");
 		}
